@@ -21,12 +21,12 @@ namespace ExchangeDAL
 
         public DataTable GetIntegralRecord(int PageIndex, int PageSize, string UserID, int MonthNumber)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select * from IntegralRecord where UserID=@2 and AddTime>=datetime('now', -@3 || ' months') order by RecordID desc limit @1 offset (@0-1)*@1", PageIndex, PageSize, UserID, MonthNumber);
         }
 
         public bool UserIntegralChange(string UserID, int ChangeIntegral, string Remark)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.ExecuteSql("update UserDetail set UserIntegral=UserIntegral+@1 where UserID=@0; insert into IntegralRecord(UserID, ChangeIntegral, Remark) select UserID, @1, @2 from UserDetail where UserID=@0", UserID, ChangeIntegral, Remark) > 0;
         }
 
         public bool UserShareTld(string UserID, int UserIntegral)
@@ -36,7 +36,7 @@ namespace ExchangeDAL
 
         public bool AutoUpdateMBAmount(string UserID, decimal UserMBAmount)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.ExecuteSql("update UserDetail set UserMBAmount=UserMBAmount+@1 where UserID=@0", UserID, UserMBAmount) > 0;
         }
 
         public bool UpdateNikeName(string UserNikeName, string UserID)
@@ -46,7 +46,7 @@ namespace ExchangeDAL
 
         public bool UpdateMBAmount(string UserID, decimal UserMBAmount)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.ExecuteSql("update UserDetail set UserMBAmount=@1 where UserID=@0", UserID, UserMBAmount) > 0;
         }
 
         public bool UpdateTLDValue(string UserID, string UserInvitationCode, string UserMobile)
@@ -81,7 +81,7 @@ namespace ExchangeDAL
 
         public DataTable GetStatistics(string UserID, int MonthNumber)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select strftime('%Y-%m', AddTime) Month, total(case when ChangeIntegral>0 then ChangeIntegral end) Income from IntegralRecord where UserID=@0 and AddTime>=datetime('now', -@1 || ' months') group by Month order by Month", UserID, MonthNumber);
         }
 
         public DataTable GetFTldModel(string UserID)
@@ -177,22 +177,22 @@ namespace ExchangeDAL
 
         public DataTable GetMyTriCoin(string UserID)
         {
-            throw new NotImplementedException();
+            return GetMyAssets(UserID, "TriCoin");
         }
 
         public DataTable GetMyAssets(string UserID, string CurrencyEN)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select CurrencyEN, total(Amount) Amount from UserAssets where UserID=@0 and CurrencyEN=@1 group by CurrencyEN", UserID, CurrencyEN);
         }
 
         public DataTable GetMyContract(int PageIndex, int PageSize, string UserID, int SortLevel, string CurrencyName, string ContractStatues, string IsIceAssets)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select * from UserContract where UserID=@2 and SortLevel=@3 and CurrencyName=@4 and ContractStatues=@5 and IsIceAssets=@6 order by ContractID desc limit @1 offset (@0-1)*@1", PageIndex, PageSize, UserID, SortLevel, CurrencyName, ContractStatues, IsIceAssets);
         }
 
         public DataTable GetAllAssets(string UserID, string AssertType, string CurrencyEN)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select * from UserAssets where UserID=@0 and AssertType=@1 and CurrencyEN=@2", UserID, AssertType, CurrencyEN);
         }
 
         public bool UpdateUserIcon(string Icon, string UserID)
@@ -207,27 +207,28 @@ namespace ExchangeDAL
 
         public DataTable GetUserCalculatePower(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select total(CalculatePower) CalculatePower from UserCalculatePower where UserID=@0", UserID);
         }
 
         public DataTable GetUserCalculatePowerList(string UserID, int PageIndex, int PageSize)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select * from UserCalculatePower where UserID=@0 order by PowerID desc limit @2 offset (@1-1)*@2", UserID, PageIndex, PageSize);
         }
 
         public UserDetail RefreshUserDetails(string UserID)
         {
-            throw new NotImplementedException();
+            DbHelperSQL.ExecuteSql("update UserDetail set UserMBAmount=(select total(ContractAmount) from UserContract where UserID=@0) where UserID=@0", UserID);
+            return UserDetails(UserID);
         }
 
         public bool AddCalculationPower(string UserID, int PowerType)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.ExecuteSql("insert into UserCalculatePower(UserID, PowerType) values(@0, @1)", UserID, PowerType) > 0;
         }
 
         public bool IsSignIn(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Exists("select 1 from UserCalculatePower where UserID=@0 and PowerType=1 and date(AddTime)=date('now')", UserID);
         }
 
         public bool UserIsExcit(string UserID)

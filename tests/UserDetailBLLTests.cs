@@ -73,5 +73,67 @@ namespace ExchangeTests
             Assert.True(bll.AddUserIsExcit("a"));
             Assert.True(bll.UserIsExcit("a"));
         }
+
+        [Fact]
+        public void Points()
+        {
+            AddUser("a");
+            Assert.False(bll.UserIntegralChange("x", 5, "none"));
+            Assert.False(DbHelperSQL.Exists("select 1 from IntegralRecord"));
+            DbHelperSQL.ExecuteSql("insert into IntegralRecord(UserID, ChangeIntegral, Remark, AddTime) values('a', 40, 'old', '2000-01-01 00:00:00')");
+            Assert.True(bll.UserIntegralChange("a", 10, "task"));
+            Assert.True(bll.UserIntegralChange("a", -3, "spend"));
+            Assert.Equal(7, bll.UserDetails("a").UserIntegral);
+            var page = bll.GetIntegralRecord(1, 5, "a", 1);
+            Assert.Equal(new object[] { "spend", "task" }, new[] { page.Rows[0]["Remark"], page.Rows[1]["Remark"] });
+            Assert.Equal(2, page.Rows.Count);
+            Assert.Equal("old", bll.GetIntegralRecord(2, 2, "a", 1000).Rows[0]["Remark"]);
+            var statistics = bll.GetStatistics("a", 1);
+            Assert.Single(statistics.Rows);
+            Assert.Equal(System.DateTime.UtcNow.ToString("yyyy-MM"), statistics.Rows[0]["Month"]);
+            Assert.Equal(10.0, statistics.Rows[0]["Income"]);
+        }
+
+        [Fact]
+        public void Position()
+        {
+            AddUser("a");
+            Assert.True(bll.UpdateMBAmount("a", 100.5m));
+            Assert.True(bll.AutoUpdateMBAmount("a", -20.25m));
+            Assert.Equal(80.25m, bll.UserDetails("a").UserMBAmount);
+        }
+
+        [Fact]
+        public void Contracts()
+        {
+            AddUser("a");
+            DbHelperSQL.ExecuteSql("insert into UserContract(UserID, SortLevel, CurrencyName, ContractStatues, IsIceAssets, ContractAmount) values('a', 1, 'BTC', 'open', '0', 10.5), ('a', 1, 'BTC', 'open', '1', 2.25), ('b', 1, 'BTC', 'open', '0', 7)");
+            var contracts = bll.GetMyContract(1, 10, "a", 1, "BTC", "open", "0");
+            Assert.Single(contracts.Rows);
+            Assert.Equal(10.5, contracts.Rows[0]["ContractAmount"]);
+            Assert.Equal(12.75m, bll.RefreshUserDetails("a").UserMBAmount);
+        }
+
+        [Fact]
+        public void Assets()
+        {
+            DbHelperSQL.ExecuteSql("insert into UserAssets(UserID, AssertType, CurrencyEN, Amount) values('a', 'spot', 'TriCoin', 1.5), ('a', 'wallet', 'TriCoin', 2), ('a', 'spot', 'BTC', 4), ('b', 'spot', 'TriCoin', 8)");
+            Assert.Single(bll.GetAllAssets("a", "spot", "TriCoin").Rows);
+            Assert.Equal(4.0, bll.GetMyAssets("a", "BTC").Rows[0]["Amount"]);
+            Assert.Equal(3.5, bll.GetMyTriCoin("a").Rows[0]["Amount"]);
+            Assert.Empty(bll.GetMyAssets("a", "ETH").Rows);
+        }
+
+        [Fact]
+        public void CalculatePowerAndSignIn()
+        {
+            Assert.True(bll.AddCalculationPower("a", 2));
+            Assert.False(bll.IsSignIn("a"));
+            Assert.True(bll.AddCalculationPower("a", 1));
+            Assert.True(bll.IsSignIn("a"));
+            Assert.Equal(2.0, bll.GetUserCalculatePower("a").Rows[0]["CalculatePower"]);
+            var list = bll.GetUserCalculatePowerList("a", 2, 1);
+            Assert.Equal(2L, list.Rows[0]["PowerType"]);
+        }
     }
 }
