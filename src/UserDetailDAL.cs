@@ -31,7 +31,7 @@ namespace ExchangeDAL
 
         public bool UserShareTld(string UserID, int UserIntegral)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.ExecuteSql("update TldList set TldAmount=TldAmount+@1 where UserID=@0", UserID, UserIntegral) > 0;
         }
 
         public bool AutoUpdateMBAmount(string UserID, decimal UserMBAmount)
@@ -51,7 +51,7 @@ namespace ExchangeDAL
 
         public bool UpdateTLDValue(string UserID, string UserInvitationCode, string UserMobile)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.ExecuteSql("insert into TldList(UserID, UserFid, UserMobile) values(@0, (select UserID from UserDetail where UserInvitationCode=@1), @2) on conflict(UserID) do update set UserFid=excluded.UserFid, UserMobile=excluded.UserMobile", UserID, UserInvitationCode, UserMobile) > 0;
         }
 
         public bool InvitationCodeExits(string UserInvitationCode)
@@ -61,22 +61,22 @@ namespace ExchangeDAL
 
         public bool UpdateTldAmount(string UserID, double Amount)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.ExecuteSql("update TldList set TldAmount=@1 where UserID=@0", UserID, Amount) > 0;
         }
 
         public DataTable GetTldModel(int PageIndex, int PageSize, string TldUserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select t.*, u.UserNikeName, u.UserIcon from TldList t left join UserDetail u on u.UserID=t.UserID where t.UserFid=@2 order by t.TldID desc limit @1 offset (@0-1)*@1", PageIndex, PageSize, TldUserID);
         }
 
         public DataTable GetMyTeam(int PageIndex, int PageSize, string TldUserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("with recursive team(UserID, Level) as (select UserID, 1 from TldList where UserFid=@2 union all select t.UserID, team.Level+1 from TldList t join team on t.UserFid=team.UserID where team.Level<3) select t.*, team.Level from team join TldList t on t.UserID=team.UserID order by team.Level, t.TldID limit @1 offset (@0-1)*@1", PageIndex, PageSize, TldUserID);
         }
 
         public DataTable GetTLDStatistics(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select (select total(TldAmount) from TldList where UserID=@0) TldAmount, (select count(*) from TldList where UserFid=@0) MemberCount", UserID);
         }
 
         public DataTable GetStatistics(string UserID, int MonthNumber)
@@ -86,47 +86,47 @@ namespace ExchangeDAL
 
         public DataTable GetFTldModel(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select t.*, u.UserNikeName, u.UserIcon from TldList t left join UserDetail u on u.UserID=t.UserID where t.UserID=(select UserFid from TldList where UserID=@0)", UserID);
         }
 
         public DataTable GetTldList(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select * from TldList where UserFid=@0 order by TldID desc", UserID);
         }
 
         public bool Exists(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Exists("select 1 from TldList where UserID=@0", UserID);
         }
 
         public bool ExistsMobile(string Mobile)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Exists("select 1 from TldList where UserMobile=@0", Mobile);
         }
 
         public bool TldListExists(string UserID, string UserFid)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Exists("select 1 from TldList where UserID=@0 and UserFid=@1", UserID, UserFid);
         }
 
         public bool ExistsGetTld(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Exists("select 1 from TldList where UserID=@0 and TldAmount>0", UserID);
         }
 
         public DataTable GetFirstID(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select UserFid UserID from TldList where UserFid is not null and UserID=@0", UserID);
         }
 
         public DataTable GetSecondID(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select UserFid UserID from TldList where UserFid is not null and UserID=(select UserFid from TldList where UserID=@0)", UserID);
         }
 
         public DataTable GetThirdID(string UserID)
         {
-            throw new NotImplementedException();
+            return DbHelperSQL.Query("select UserFid UserID from TldList where UserFid is not null and UserID=(select UserFid from TldList where UserID=(select UserFid from TldList where UserID=@0))", UserID);
         }
 
         public bool UserExits(string UserID)

@@ -1,4 +1,6 @@
+using System.Data;
 using System.IO;
+using System.Linq;
 using ExchangeBLL;
 using ExchangeDAL;
 using ExchangeModel;
@@ -23,14 +25,29 @@ namespace ExchangeTests
             return bll.Add(new UserDetail { UserID = UserID, UserNikeName = "nick " + UserID, UserMobile = UserMobile, UserInvitationCode = UserInvitationCode });
         }
 
+        private void Chain()
+        {
+            foreach (var UserID in new[] { "a", "b", "c", "d" })
+            {
+                AddUser(UserID, "m" + UserID, "C" + UserID);
+            }
+            bll.UpdateTLDValue("b", "Ca", "tb");
+            bll.UpdateTLDValue("c", "Cb", "tc");
+            bll.UpdateTLDValue("d", "Cc", "td");
+        }
+
+        private static object[] Column(DataTable table, string name)
+        {
+            return table.Rows.Cast<DataRow>().Select(row => row[name]).ToArray();
+        }
+
         [Fact]
         public void Users()
         {
             Assert.True(AddUser("a", "100", "CA"));
             Assert.True(AddUser("b", "200", "CB"));
             Assert.Throws<Microsoft.Data.Sqlite.SqliteException>(() => AddUser("a"));
-            var rows = bll.GetUserDetailData().Rows;
-            Assert.Equal(new object[] { "b", "a" }, new[] { rows[0]["UserID"], rows[1]["UserID"] });
+            Assert.Equal(new object[] { "b", "a" }, Column(bll.GetUserDetailData(), "UserID"));
             Assert.Equal("200", bll.UserDetail("b").Rows[0]["UserMobile"]);
             Assert.Equal("CA", bll.UserDetailsData("a").Rows[0]["UserInvitationCode"]);
             Assert.Equal("nick a", bll.UserDetails("a").UserNikeName);
@@ -84,9 +101,7 @@ namespace ExchangeTests
             Assert.True(bll.UserIntegralChange("a", 10, "task"));
             Assert.True(bll.UserIntegralChange("a", -3, "spend"));
             Assert.Equal(7, bll.UserDetails("a").UserIntegral);
-            var page = bll.GetIntegralRecord(1, 5, "a", 1);
-            Assert.Equal(new object[] { "spend", "task" }, new[] { page.Rows[0]["Remark"], page.Rows[1]["Remark"] });
-            Assert.Equal(2, page.Rows.Count);
+            Assert.Equal(new object[] { "spend", "task" }, Column(bll.GetIntegralRecord(1, 5, "a", 1), "Remark"));
             Assert.Equal("old", bll.GetIntegralRecord(2, 2, "a", 1000).Rows[0]["Remark"]);
             var statistics = bll.GetStatistics("a", 1);
             Assert.Single(statistics.Rows);
@@ -134,6 +149,48 @@ namespace ExchangeTests
             Assert.Equal(2.0, bll.GetUserCalculatePower("a").Rows[0]["CalculatePower"]);
             var list = bll.GetUserCalculatePowerList("a", 2, 1);
             Assert.Equal(2L, list.Rows[0]["PowerType"]);
+        }
+
+        [Fact]
+        public void TldBinding()
+        {
+            Chain();
+            Assert.True(bll.Exists("b") && bll.ExistsMobile("tb") && bll.MobileExits("mb"));
+            Assert.False(bll.Exists("a") || bll.ExistsMobile("mb") || bll.MobileExits("tb"));
+            Assert.False(bll.ExistsGetTld("b"));
+            Assert.True(bll.UpdateTldAmount("b", 1.5));
+            Assert.True(bll.ExistsGetTld("b"));
+            Assert.Equal(new object[] { 0.0, 1L }, bll.GetTLDStatistics("a").Rows[0].ItemArray);
+            Assert.True(bll.UpdateTLDValue("b", "nobody", "tb"));
+            Assert.Empty(bll.GetFirstID("b").Rows);
+            Assert.Empty(bll.GetTldList("a").Rows);
+        }
+
+        [Fact]
+        public void TldChain()
+        {
+            Chain();
+            Assert.Equal(new object[] { "c", "b", "a" }, new[] { bll.GetFirstID("d"), bll.GetSecondID("d"), bll.GetThirdID("d") }.Select(table => table.Rows[0]["UserID"]));
+            Assert.Empty(bll.GetThirdID("c").Rows);
+            Assert.True(bll.TldListExists("d", "c"));
+            Assert.False(bll.TldListExists("d", "a"));
+            bll.UpdateTldAmount("c", 1.5);
+            Assert.True(bll.UserShareTld("c", 2));
+            Assert.False(bll.UserShareTld("a", 2));
+            DataRow inviter = bll.GetFTldModel("d").Rows[0];
+            Assert.Equal(new object[] { "c", "nick c", 3.5 }, new[] { inviter["UserID"], inviter["UserNikeName"], inviter["TldAmount"] });
+        }
+
+        [Fact]
+        public void TldMembers()
+        {
+            Chain();
+            DataTable team = bll.GetMyTeam(1, 10, "a");
+            Assert.Equal(new object[] { "b", "c", "d" }, Column(team, "UserID"));
+            Assert.Equal(new object[] { 1L, 2L, 3L }, Column(team, "Level"));
+            Assert.Equal(new object[] { "d" }, Column(bll.GetMyTeam(2, 2, "a"), "UserID"));
+            Assert.Equal(new object[] { "b" }, Column(bll.GetTldList("a"), "UserID"));
+            Assert.Equal(new object[] { "nick b" }, Column(bll.GetTldModel(1, 10, "a"), "UserNikeName"));
         }
     }
 }
